@@ -1,0 +1,92 @@
+using UnityEngine;
+
+public class Bomb : MonoBehaviour
+{
+    internal bool IsPlayerBullet;
+    public GameObject GunMuzzleEffect;
+    public GameObject WallStrikeEffect;
+    public GameObject TankExplodeEffect;
+    public AudioSource SoundManager;
+    public AudioClip ExplodeTankAudio;
+
+    void Start()
+    {
+    }
+
+    private void Awake()
+    {
+        SoundManager = GetComponent<AudioSource>();
+    }
+
+    void Update()
+    {
+    }
+
+    /// <summary>
+    /// Enemy shells act only on the player and player shells only on enemies. A shell touching a
+    /// tank of its own side is left alive. Contains also matches longer tags holding the word.
+    /// </summary>
+    void OnCollisionEnter(Collision other)
+    {
+        if (other.gameObject.tag.Contains("Player")) 
+        {
+            if (!IsPlayerBullet)
+            {
+                // Destroy takes effect at the end of the frame, so the effect below can still read
+                // this transform.
+                Destroy(gameObject);
+                Destroy(other.gameObject);  //destroy the player
+
+                ShowTankExplodeEffect();
+                if (FindObjectOfType<GamePlay>())
+                {
+                    FindObjectOfType<GamePlay>().GameOver(false);
+                }
+            }
+        }
+        else if (other.gameObject.tag.Contains("Enemy"))
+        {
+            if (IsPlayerBullet)
+            {
+                Destroy(gameObject);
+
+                Destroy(other.gameObject); 
+                ShowTankExplodeEffect();
+                if (FindObjectOfType<GamePlay>())
+                {
+                    FindObjectOfType<GamePlay>().EnemyTankExplodes();
+                }
+            }
+        }
+        else if (other.gameObject.tag.Contains("Wall"))
+        {
+            Destroy(gameObject);
+            ShowWallStrikeEffect();
+        }
+
+    }
+
+
+    void ShowWallStrikeEffect()
+    {
+        Transform barrelEnd = transform;
+        var gunMuzzleEffect = Instantiate(WallStrikeEffect, barrelEnd.position, Quaternion.identity);
+
+        // The effect object is removed after 2 seconds.
+        Destroy(gunMuzzleEffect, 2f);
+    }
+
+    /// <summary>
+    /// SoundManager is taken from this object in Awake, so an AudioSource must sit beside this
+    /// component.
+    /// </summary>
+    void ShowTankExplodeEffect()
+    {
+        SoundManager.clip = ExplodeTankAudio;
+        SoundManager.Play();
+        Transform barrelEnd = transform;
+        var gunMuzzleEffect = Instantiate(TankExplodeEffect, barrelEnd.position, Quaternion.identity);
+
+        Destroy(gunMuzzleEffect, 2f);
+    }
+}
