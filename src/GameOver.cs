@@ -63,6 +63,11 @@ public class GameOver : MonoBehaviour
             PlayerPrefs.SetInt(Constants.CURRENTLEVEL, CurrentLevel);
 
         }
+        // Levels 21 to 40 are the desert's.
+        if (CurrentLevel > 20)
+        {
+            PlayerPrefs.SetString(Constants.THEME, "Desert");
+        }
         // Raises the unlock mark only when the new level goes past it, so replaying an older level
         // never lowers it.
         if (CurrentLevel > unlockLevels)

@@ -71,7 +71,7 @@ public class Menu : MonoBehaviour
                     // The 500 coins are added even when there is no connection and no ad is shown,
                     // and without waiting for the ad to finish.
                     CoinsEarned.SetActive(true);
-                   int Coins = PlayerPrefs.GetInt(Constants.COINS, 0);
+                   int Coins = PlayerPrefs.GetInt(Constants.COINS, 500);
                     Coins = Coins + 500;
                     PlayerPrefs.SetInt(Constants.COINS, Coins);
                 }
@@ -86,8 +86,8 @@ public class Menu : MonoBehaviour
 
     public void unlockall()
     {
-        // Writes BUYTANK0 to BUYTANK4; the key is the base name with the index appended.
-        for (int i = 0; i < 5; i++)
+        // Writes BUYTANK1 to BUYTANK5; the key is the base name with the tank number appended.
+        for (int i = 1; i <= 5; i++)
         {
             PlayerPrefs.SetInt(Constants.BUYTANK + i, 1);
         }
