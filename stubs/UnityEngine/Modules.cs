@@ -139,12 +139,10 @@ namespace UnityEngine.AI
 namespace UnityEngine.Advertisements
 {
     /// <summary>
-    /// How a shown ad ended.
+    /// How a shown ad ended; here every ad is watched to the end.
     /// </summary>
     public enum ShowResult
     {
-        Failed,
-        Skipped,
         Finished,
     }
 }
