@@ -110,11 +110,27 @@ public static class Program
         Button button = item.GetComponent<Button>();
         Text text = button ? item.GetComponentInChildren<Text>() : item.GetComponent<Text>();
         Image bar = item.GetComponent<Image>();
-        Console.WriteLine(indent + item.name + (button ? button.interactable ? " [button]" : " [button, locked]" : "")
-            + (text ? $" \"{text.text}\"" : "") + (bar ? $" {bar.fillAmount:F1}" : ""));
-        foreach (Transform child in button ? new Transform[0] : item.transform.Cast<Transform>())
+        string line = indent + item.name;
+        if (button)
         {
-            Print(child.gameObject, indent + "  ");
+            line += button.interactable ? " [button]" : " [button, locked]";
+        }
+        if (text)
+        {
+            line += $" \"{text.text}\"";
+        }
+        if (bar)
+        {
+            line += $" {bar.fillAmount:F1}";
+        }
+        Console.WriteLine(line);
+        // A button's label goes on the button's own line, so its children are not walked.
+        if (!button)
+        {
+            foreach (Transform child in item.transform)
+            {
+                Print(child.gameObject, indent + "  ");
+            }
         }
     }
 }
