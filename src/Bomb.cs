@@ -77,13 +77,11 @@ public class Bomb : MonoBehaviour
     }
 
     /// <summary>
-    /// SoundManager is taken from this object in Awake, so an AudioSource must sit beside this
-    /// component.
+    /// This object goes at the end of the frame, so the sound plays from a point of its own.
     /// </summary>
     void ShowTankExplodeEffect()
     {
-        SoundManager.clip = ExplodeTankAudio;
-        SoundManager.Play();
+        AudioSource.PlayClipAtPoint(ExplodeTankAudio, transform.position);
         Transform barrelEnd = transform;
         var gunMuzzleEffect = Instantiate(TankExplodeEffect, barrelEnd.position, Quaternion.identity);
 

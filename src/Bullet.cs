@@ -81,8 +81,8 @@ public class Bullet : MonoBehaviour
 
     void ShowTankExplodeEffect()
     {
-        SoundManager.clip = ExplodeTankAudio;
-        SoundManager.Play();
+        // This object goes at the end of the frame, so the sound plays from a point of its own.
+        AudioSource.PlayClipAtPoint(ExplodeTankAudio, transform.position);
         Transform barrelEnd = transform;
         var gunMuzzleEffect = Instantiate(TankExplodeEffect, barrelEnd.position, Quaternion.identity);
 

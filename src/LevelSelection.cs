@@ -76,6 +76,11 @@ public class LevelSelection : MonoBehaviour
 
 
         Theme = PlayerPrefs.GetString(Constants.THEME, "Forest");
+        if (Theme == "Desert")
+        {
+            // Desert button n is level n+20, so it opens only once level n+20 is unlocked.
+            unlockLevelNum -= 20;
+        }
 
 
         // Finds objects tagged "Enemy" that exist when this screen opens.

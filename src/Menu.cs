@@ -23,9 +23,6 @@ public class Menu : MonoBehaviour
     // Use this for initialization
     void Start() {
 
-        // Clears all saved progress and coins every time the menu starts.
-        PlayerPrefs.DeleteAll();
-
     }
 
     // Update is called once per frame
@@ -64,12 +61,10 @@ public class Menu : MonoBehaviour
         {
              // Advertisements is a static singleton, while Ads is found in the scene; both have to
              // be present.
-             if (Advertisements.Instance.IsRewardVideoAvailable())
+             if (Advertisements.Instance.IsRewardVideoAvailable() && Application.internetReachability != NetworkReachability.NotReachable)
              {
-                    if (Application.internetReachability != NetworkReachability.NotReachable)
-                        FindObjectOfType<Ads>().showRewardedVideo();
-                    // The 500 coins are added even when there is no connection and no ad is shown,
-                    // and without waiting for the ad to finish.
+                    FindObjectOfType<Ads>().showRewardedVideo();
+                    // The 500 coins are added once the ad is shown, without waiting for it to finish.
                     CoinsEarned.SetActive(true);
                    int Coins = PlayerPrefs.GetInt(Constants.COINS, 500);
                     Coins = Coins + 500;

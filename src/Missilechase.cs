@@ -14,7 +14,7 @@ public class Missilechase : MonoBehaviour {
         agent = gameObject.GetComponent<NavMeshAgent>();
         if (gameObject.tag == "Bullet")
         {
-            // The target is picked once at start; if it is destroyed, the next Update throws.
+            // The target is picked once at start; once it is gone, the last destination stays.
             target = GameObject.FindGameObjectWithTag("Enemy");
         }
         else
@@ -27,6 +27,9 @@ public class Missilechase : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        agent.destination = target.transform.position;
+        if (target != null)
+        {
+            agent.destination = target.transform.position;
+        }
 	} 
 }

@@ -248,6 +248,7 @@ public class TankSelection : MonoBehaviour
         Tanks[0].SetActive(true);
         priceTxt.text =Constants.getPrice(1).ToString();
         PreviousBtn.SetActive(false);
+        NextBtn.SetActive(true);
         IsTankBought();
         SetImageFillRate(CurrentTank);
     }

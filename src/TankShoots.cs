@@ -122,7 +122,7 @@ public class TankShoots : MonoBehaviour
         GameObject bullet=null;
         if(BulletType[i].tag=="Bomb")//bomb rigidbody set
         {
-          PlayAudio(MissileShootAudio);
+          PlayAudio(BombShootAudio);
           bullet=Instantiate(BulletType[i],SpawnPoint.position,SpawnPoint.rotation);
           if(IsPlayer)
           {

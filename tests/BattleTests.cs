@@ -92,7 +92,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void AHomingMissileChasesAnEnemyAndTheCounterDropsByOne()
+    public void AHomingMissileChasesAnEnemyAndTheCounterDropsByOneAndOneWithNoEnemyFliesOn()
     {
         Play.ToBattle(tank: 2, level: 2);
         Play.Type("axis Horizontal 1", "wait 1.7");
@@ -102,6 +102,14 @@ public class BattleTests
         Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"));
         Assert.Equal("1", Play.Text("EnemyCount"));
         Assert.True(Play.Shown("GamePlay"));
+
+        Play.ToBattle(tank: 2);
+        Play.Type("axis Horizontal 1", "wait 1.7");
+        Play.Tap(Play.Find("Enemy").transform.position);
+        Play.Type("wait 1.5", "axis Horizontal 0");
+        Assert.Equal("0", Play.Text("EnemyCount"));
+        Assert.DoesNotContain("Exception", Play.Said("tap 400 300", "wait 0.5"));
+        Assert.True(Play.Shown("Missile(Clone)"));
     }
 
     [Fact]

@@ -48,7 +48,8 @@ static class Play
     }
 
     /// <summary>
-    /// Opens the level with the tank, buying tank 1 or unlocking all for the others.
+    /// Opens the level with the tank, buying tank 1 or unlocking all for the others, and unlocking
+    /// the forest for a desert level.
     /// </summary>
     public static void ToBattle(int tank = 1, int level = 1, string theme = "Forest")
     {
@@ -56,6 +57,11 @@ static class Play
         if (tank > 1 || level > 1)
         {
             Type("click UnlockAll");
+        }
+        if (theme == "Desert")
+        {
+            // Desert level n opens once level 20 + n is unlocked.
+            PlayerPrefs.SetInt(Constants.MAXUNLOCKEDLEVEL, 20 + level);
         }
         Type("click Play", "wait 2", "click " + theme, "wait 2", "click Level" + level, "wait 2");
         for (int i = 1; i < tank; i++)

@@ -6,15 +6,17 @@ using Xunit;
 public class ScreenTests
 {
     [Fact]
-    public void SplashLeadsToTheMenu()
+    public void SplashLeadsToTheMenuAndSavedCoinsStay()
     {
         Scenes.Start();
+        PlayerPrefs.SetInt(Constants.COINS, 1200);
         Play.Type("wait 4");
         Assert.True(Play.Shown("GameSplash"));
         Assert.False(Play.Shown("Menu"));
         Play.Type("wait 1.1");
         Assert.True(Play.Shown("Menu"));
         Assert.True(Play.Shown("Play"));
+        Assert.Equal(1200, PlayerPrefs.GetInt(Constants.COINS, 500));
     }
 
     [Fact]
@@ -108,11 +110,17 @@ public class ScreenTests
     }
 
     [Fact]
-    public void DesertLevelsAreStoredTwentyOn()
+    public void DesertLevelsAreStoredTwentyOnAndOpenTwentyOn()
     {
         Play.ToMenu();
-        Play.Type("click Play", "wait 2", "click Desert", "wait 2", "click Level1", "wait 2");
-        Assert.Equal(21, PlayerPrefs.GetInt(Constants.CURRENTLEVEL, 0));
+        Play.Type("click UnlockAll", "click Play", "wait 2", "click Desert", "wait 2");
+        Assert.False(Play.Find("Level1").GetComponent<Button>().interactable);
+        PlayerPrefs.SetInt(Constants.MAXUNLOCKEDLEVEL, 22);
+        Play.Type("click Back", "wait 2", "click Desert", "wait 2");
+        Assert.True(Play.Find("Level2").GetComponent<Button>().interactable);
+        Assert.False(Play.Find("Level3").GetComponent<Button>().interactable);
+        Play.Type("click Level2", "wait 2");
+        Assert.Equal(22, PlayerPrefs.GetInt(Constants.CURRENTLEVEL, 0));
     }
 
     [Fact]
@@ -133,6 +141,10 @@ public class ScreenTests
         Assert.True(Play.Shown("Tank1"));
         Assert.True(Play.Shown("Next"));
         Assert.False(Play.Shown("Previous"));
+        Play.Type("click Next", "click Next", "click Next", "click Next", "click Next", "click Next", "click Next", "click Next");
+        Play.Type("click Back", "wait 2", "click Level1", "wait 2");
+        Assert.True(Play.Shown("Tank1"));
+        Assert.True(Play.Shown("Next"));
     }
 
     [Fact]

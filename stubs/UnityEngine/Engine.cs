@@ -77,6 +77,7 @@ namespace UnityEngine
             GameObject.all.Where(g => g.transform.parent is null).ToList().ForEach(GameObject.DestroyNow);
             routines.Clear();
             doomed.Clear();
+            lastError = null;
             PlayerPrefs.DeleteAll();
             Time.timeScale = 1;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;

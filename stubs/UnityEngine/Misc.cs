@@ -60,6 +60,13 @@ namespace UnityEngine
         public void Play()
         {
         }
+
+        /// <summary>
+        /// There is no sound device: nothing plays.
+        /// </summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+        {
+        }
     }
 
     public static class Screen
