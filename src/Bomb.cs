@@ -69,11 +69,10 @@ public class Bomb : MonoBehaviour
 
     void ShowWallStrikeEffect()
     {
-        Transform barrelEnd = transform;
-        var gunMuzzleEffect = Instantiate(WallStrikeEffect, barrelEnd.position, Quaternion.identity);
+        var effect = Instantiate(WallStrikeEffect, transform.position, Quaternion.identity);
 
         // The effect object is removed after 2 seconds.
-        Destroy(gunMuzzleEffect, 2f);
+        Destroy(effect, 2f);
     }
 
     /// <summary>
@@ -82,9 +81,8 @@ public class Bomb : MonoBehaviour
     void ShowTankExplodeEffect()
     {
         AudioSource.PlayClipAtPoint(ExplodeTankAudio, transform.position);
-        Transform barrelEnd = transform;
-        var gunMuzzleEffect = Instantiate(TankExplodeEffect, barrelEnd.position, Quaternion.identity);
+        var effect = Instantiate(TankExplodeEffect, transform.position, Quaternion.identity);
 
-        Destroy(gunMuzzleEffect, 2f);
+        Destroy(effect, 2f);
     }
 }

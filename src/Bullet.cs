@@ -35,7 +35,7 @@ public class Bullet : MonoBehaviour
     {
         if (other.gameObject.tag.Contains("Player"))
         {
-            if (!IsPlayerBullet)//if bullte is fired from enemy and collided
+            if (!IsPlayerBullet)//if bullet is fired from enemy and collided
             {
                 Destroy(gameObject);
                 Destroy(other.gameObject);  //destroy the player
@@ -49,7 +49,7 @@ public class Bullet : MonoBehaviour
         }
         else if (other.gameObject.tag.Contains("Enemy"))
         {
-            if (IsPlayerBullet)//if bullte is fired from player and collided
+            if (IsPlayerBullet)//if bullet is fired from player and collided
             {
                 // Notify before destroying, while the enemy's components are still reachable.
                 if (other.gameObject.GetComponent<TankShoots>())
@@ -73,20 +73,18 @@ public class Bullet : MonoBehaviour
 
     void ShowWallStrikeEffect()
     {
-        Transform barrelEnd = transform;
-        var gunMuzzleEffect = Instantiate(WallStrikeEffect, barrelEnd.position, Quaternion.identity);
+        var effect = Instantiate(WallStrikeEffect, transform.position, Quaternion.identity);
 
-        Destroy(gunMuzzleEffect, 2f); //destroy the muzzleeffect
+        Destroy(effect, 2f); //destroy the effect
     }
 
     void ShowTankExplodeEffect()
     {
         // This object goes at the end of the frame, so the sound plays from a point of its own.
         AudioSource.PlayClipAtPoint(ExplodeTankAudio, transform.position);
-        Transform barrelEnd = transform;
-        var gunMuzzleEffect = Instantiate(TankExplodeEffect, barrelEnd.position, Quaternion.identity);
+        var effect = Instantiate(TankExplodeEffect, transform.position, Quaternion.identity);
 
-        Destroy(gunMuzzleEffect, 2f);
+        Destroy(effect, 2f);
     }
 
     /// <summary>
@@ -96,12 +94,10 @@ public class Bullet : MonoBehaviour
     void HitRayCastForWallStrikeBounce()
     {
         float speed = 10f;
-        int hitlayer = 1 << 8;
-        hitlayer = ~hitlayer;
         Ray ray = new Ray(transform.position, transform.forward);
-        RaycastHit hit1;
+        RaycastHit hit;
 
-        if (Physics.Raycast(ray, out hit1, Time.deltaTime * speed + .1f, collisionmask))
+        if (Physics.Raycast(ray, out hit, Time.deltaTime * speed + .1f, collisionmask))
         {
             // WallCollisions holds the remaining hits. With 3, the shell bounces twice and the
             // third hit destroys it. With 0 or less, the first hit destroys it.
@@ -112,12 +108,12 @@ public class Bullet : MonoBehaviour
                 return;
             }
 
-            Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.forward) * hit1.distance, Color.blue);
+            Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.forward) * hit.distance, Color.blue);
 
-            Vector3 tmp = Vector3.Reflect(ray.direction, hit1.normal);
+            Vector3 bounceDirection = Vector3.Reflect(ray.direction, hit.normal);
             // Atan2(z, x) is measured from +X, while a Y rotation is measured from +Z. Hence 90
             // minus it: (1,0,0) gives 90 and (0,0,1) gives 0.
-            float rot = 90 - Mathf.Atan2(tmp.z, tmp.x) * Mathf.Rad2Deg;
+            float rot = 90 - Mathf.Atan2(bounceDirection.z, bounceDirection.x) * Mathf.Rad2Deg;
             transform.eulerAngles = new Vector3(0, rot, 0);
         }
 
