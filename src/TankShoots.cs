@@ -72,14 +72,6 @@ public class TankShoots : MonoBehaviour
     IEnumerator shootBomb()
     {
       keepShootingBomb=false;
-      // Falls back to this tank's own transform when no Player was found.
-      Transform PlayerPosition=transform;
-      if(Player!=null)
-      {
-        PlayerPosition= Player.transform;
-      }
-    
-      var dist = Vector3.Distance(transform.position, PlayerPosition.position);
       
       // Only slots tagged Bomb fire here. Other slots are skipped.
       for (int i = 0; i < Size; i++)
@@ -129,7 +121,7 @@ public class TankShoots : MonoBehaviour
             bullet.GetComponent<Rigidbody>().velocity=BallisticVel(playerAim,60f,bullet);
             
           }
-          else(bullet).GetComponent<Rigidbody>().velocity=BallisticVel(Player.transform.position,60f,bullet);
+          else bullet.GetComponent<Rigidbody>().velocity=BallisticVel(Player.transform.position,60f,bullet);
           Destroy(bullet,6.0f);
           //this is for if player is out tank not enemy
           bullet.GetComponent<Bomb>().IsPlayerBullet=IsPlayer;
@@ -170,11 +162,11 @@ public class TankShoots : MonoBehaviour
     /// Physics.gravity. The angle argument is overwritten. For a level target 10 units away with g
     /// 9.81, v = sqrt(10*9.81/sin120°) ≈ 10.64.
     /// </summary>
-    Vector3 BallisticVel(Vector3 target, float angle,GameObject thisg)
+    Vector3 BallisticVel(Vector3 target, float angle,GameObject projectile)
     {
       angle=60;
       //target is the position of enemy
-      var dir = target - thisg.transform.position;  // get target direction
+      var dir = target - projectile.transform.position;  // get target direction
        var h = dir.y; //save height temporary
        dir.y = 0; //make dir horizontal
        var dist = dir.magnitude; //save distance
@@ -219,7 +211,7 @@ public class TankShoots : MonoBehaviour
            if (Physics.Raycast(Camera.main.ScreenPointToRay(ControlFreak2.CF2Input.mousePosition),out hit,100))
            {
                 playerAim=hit.point;
-                Gun.transform.LookAt(new Vector3(hit.point.x,Gun.transform.position.y,hit.point.z));//lokobject at point with same y on the player
+                Gun.transform.LookAt(new Vector3(hit.point.x,Gun.transform.position.y,hit.point.z));//look at the point at the gun's own height
             }
            
            if(keepShooting)
