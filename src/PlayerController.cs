@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives the tank from Control Freak 2 axes. Only playerController7 is called from Update.
+/// Drives the tank from Control Freak 2 axes. Only MoveAndFaceMovement is called from Update.
 /// </summary>
 public class PlayerController : MonoBehaviour
 {
@@ -29,8 +29,8 @@ public class PlayerController : MonoBehaviour
     public GameObject[] pbs;
     private float previous;
 
-    // Boundary defines the area in which plyer can move
-    // This code restrain the player from going out of tge plane
+    // Boundary defines the area in which player can move
+    // This code restrain the player from going out of the plane
     // bounds var is used by clamp function to restrain the player from going out of boundary.
 
 
@@ -57,7 +57,7 @@ public class PlayerController : MonoBehaviour
 
         // The axes go in as (turn, movement): horizontal moves along x and vertical along z in
         // world space.
-        playerController7(m_TurnInputValue, m_MovementInputValue);
+        MoveAndFaceMovement(m_TurnInputValue, m_MovementInputValue);
 
     }
 
@@ -71,7 +71,7 @@ public class PlayerController : MonoBehaviour
 
     }
 
-    void playerController()
+    void MoveWithCharacterController()
     {
 
         CharacterController controller = GetComponent<CharacterController>();
@@ -117,12 +117,12 @@ public class PlayerController : MonoBehaviour
 
     }
 
-    void playerController1()
+    void TurnAndDriveWithArrowKeys()
     {
         var x = ControlFreak2.CF2Input.GetAxis("Horizontal");
         // Adds the current yaw to the input, so the turn rate grows with the heading angle.
-        var z = new Vector3(0, this.gameObject.transform.rotation.eulerAngles.y + x * 30, 0);
-        transform.Rotate(z * Time.deltaTime);
+        var turn = new Vector3(0, this.gameObject.transform.rotation.eulerAngles.y + x * 30, 0);
+        transform.Rotate(turn * Time.deltaTime);
 
         if (ControlFreak2.CF2Input.GetKey(KeyCode.UpArrow))
         {
@@ -134,43 +134,43 @@ public class PlayerController : MonoBehaviour
         }
     }
 
-    void playerController2()
+    void SlideWithAxes()
     {
         float moveSpeed = 10;
 
         float movementX = ControlFreak2.CF2Input.GetAxis("Horizontal") * Time.deltaTime;
         float movementZ = ControlFreak2.CF2Input.GetAxis("Vertical") * Time.deltaTime;
 
-        var xBool = movementX;
-        var zBool = movementZ;
+        var absX = movementX;
+        var absZ = movementZ;
 
         // Reset to 0 on every call, so the z != pressed check does not carry over between frames.
         float pressed = 0;
         if (movementX < 0)
         {
-            xBool = movementX * -1;
+            absX = movementX * -1;
         }
 
         if (movementZ < 0)
         {
-            zBool = movementZ * -1;
+            absZ = movementZ * -1;
         }
 
-        if (xBool == 0 && zBool == 0)
+        if (absX == 0 && absZ == 0)
         {
             print("x,z ");
         }
         else
         {
-            print("x,z " + xBool * moveSpeed + " " + zBool * moveSpeed);
+            print("x,z " + absX * moveSpeed + " " + absZ * moveSpeed);
         }
 
         float z = 0;
-        if (xBool > zBool)
+        if (absX > absZ)
         {
             z = 90; //z rotation
         }
-        else if (zBool > xBool)
+        else if (absZ > absX)
         {
             z = 0; //z rotation
         }
@@ -188,7 +188,7 @@ public class PlayerController : MonoBehaviour
         transform.Translate(calx, 0, calz);
     }
 
-    void playerController3()
+    void SlideAndFaceFourWays()
     {
 
         var x = ControlFreak2.CF2Input.GetAxis("Horizontal");
@@ -222,7 +222,7 @@ public class PlayerController : MonoBehaviour
 
     }
 
-    void playerController4()
+    void PushWithForce()
     {
         var x = ControlFreak2.CF2Input.GetAxis("Horizontal");
         var z = ControlFreak2.CF2Input.GetAxis("Vertical");
@@ -234,7 +234,7 @@ public class PlayerController : MonoBehaviour
         rb.AddForce(movement * speed);
     }
 
-    void playerController5()
+    void MoveInsideBoundary()
     {
 
         var x = ControlFreak2.CF2Input.GetAxis("Horizontal");
@@ -256,7 +256,7 @@ public class PlayerController : MonoBehaviour
     }
 
 
-    void playerController6(float xVal, float yVal)
+    void MoveAndTurn(float xVal, float yVal)
     {
         Vector3 movement = new Vector3(xVal, 0, yVal) * speed;
         rb.velocity = movement;
@@ -264,19 +264,15 @@ public class PlayerController : MonoBehaviour
         Turn();
     }
 
-    void playerController7(float xVal, float yVal)
+    void MoveAndFaceMovement(float xVal, float yVal)
     {
 
-
-        float x = xVal;
-        float z = yVal;
-
-        Vector3 m_Movement = new Vector3(x, 0, z);
+        Vector3 direction = new Vector3(xVal, 0, yVal);
         // LookRotation with a zero vector is invalid, so the body is only turned when there is
         // input.
-        if (x != 0f || z != 0f)
+        if (xVal != 0f || yVal != 0f)
         {
-            playerbody.transform.rotation = Quaternion.LookRotation(m_Movement);
+            playerbody.transform.rotation = Quaternion.LookRotation(direction);
         }
 
         Vector3 movement = new Vector3(xVal, 0, yVal) * speed;
@@ -287,14 +283,14 @@ public class PlayerController : MonoBehaviour
 
 
 
-    void playerController8a()
+    void SetUpSpin()
     {
-        // A fixed rate of 100 degrees per second around y, used by playerController8b.
+        // A fixed rate of 100 degrees per second around y, used by Spin.
         m_EulerAngleVelocity = new Vector3(0, 100, 0);
         rb = GetComponent<Rigidbody>();
     }
 
-    void playerController8b()
+    void Spin()
     {
         var deltaRotation = Quaternion.Euler(m_EulerAngleVelocity * Time.deltaTime);
         rb.MoveRotation(rb.rotation * deltaRotation);
@@ -351,7 +347,7 @@ public class PlayerController : MonoBehaviour
     {
         rb = GetComponent<Rigidbody>();
         playerbody = GameObject.FindGameObjectWithTag("PlayerBody");
-        playerController8a();
+        SetUpSpin();
 
         if (FindObjectOfType<CameraController>())
         {
