@@ -47,19 +47,19 @@ public class CameraController : MonoBehaviour
 
         Player = GameObject.FindGameObjectWithTag("Player");
 
-        float x = 0, y = 0, z = 0, xRot = 0, yRot = 0, zRot = 0;
+        float y = 0, z = 0;
 
 
         // Mode 1 puts the camera 25 above and 25 behind the player; mode 2 keeps the current
         // height and depth relative to the player. Any other mode leaves the position unchanged.
         if (mode == 1)
         {
-            x = 0; y = 25; z = -25; xRot = 45; yRot = 0; zRot = 0;
+            y = 25; z = -25;
             transform.position = new Vector3(Player.transform.position.x, y, z + Player.transform.position.z);
         }
         else if (mode == 2)
         {
-            x = transform.position.x; y = transform.position.y; z = transform.position.z; xRot = transform.rotation.x; yRot = transform.rotation.y; zRot = transform.rotation.z;
+            y = transform.position.y; z = transform.position.z;
 
             if (Player != null)
             {
