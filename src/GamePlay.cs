@@ -167,7 +167,7 @@ public class GamePlay : MonoBehaviour
         Tank.transform.position = Spawnpoint.transform.position;
     }
 
-    //ENemy Tank Explodes
+    //Enemy Tank Explodes
     internal void EnemyTankExplodes()
     {
         // Called once per destroyed enemy; calling it twice for one tank would end the level

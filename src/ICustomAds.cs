@@ -37,9 +37,9 @@ public enum SuportedAdvertisers{
 	//should check whether rewarded video loaded
 	bool IsRewardVideoAvailable();
 	//methods of reward( should be given when video was successfully completed)
-	//CompleteMethod method=smth -> if( method(true){}) else viedeo was not completed by user so no reward should be given;
+	//CompleteMethod method=smth -> if( method(true){}) else video was not completed by user so no reward should be given;
 	void ShowRewardVideo( UnityAction<bool>CompleteMethod);
-	//wheteher interstitial loaded
+	//whether interstitial loaded
 	bool IsInterstitialAvailable();
 	void ShowInterstitial( UnityAction InterstitialClosed);
 	//checks whether banner has been loaded
